@@ -257,7 +257,7 @@ namespace IncuBird.Silverlight.Web.Services
         [Update]
         public void EditUserAttendanceDay(UserAttendanceDay day)
         {
-            
+            UserService.UpdateAttendanceDay(day);
         }
 
         public void LogOutUser(string userName)
@@ -273,18 +273,19 @@ namespace IncuBird.Silverlight.Web.Services
         [Update]
         public void UpdateRole(Role r)
         {
-
+            UserService.UpdateRole(r);
         }
 
         [Insert]
         public void InsertRole(Role r)
         {
+            UserService.AddRole(r);
         }
 
         [Delete]
         public void DeleteRole(Role r)
         {
-
+            UserService.DeleteRole(r);
         }
 
         [Update]
@@ -297,7 +298,8 @@ namespace IncuBird.Silverlight.Web.Services
         [Delete]
         public void DeleteAlert(Alert noti)
         {
-
+            var alertSvc = new AlertService();
+            alertSvc.DeleteAlert(noti);
         }
 
         #endregion
@@ -347,6 +349,8 @@ namespace IncuBird.Silverlight.Web.Services
         [Insert]
         public void AddUserChecklistItem(UserChecklistItem item)
         {
+            var checklistSvc = new ChecklistService();
+            checklistSvc.AddUserChecklistItem(item);
         }
 
         #endregion

@@ -1,0 +1,7 @@
+namespace IncuBird.Domain.Model
+{
+    public class BirdSpecies : Entity
+    {
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace IncuBird.Domain.Model
+{
+    public class Entity
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace IncuBird.Domain.Model
+{
+    public class Incubator : Entity
+    {
+        public string Name { get; set; }
+    }
+}

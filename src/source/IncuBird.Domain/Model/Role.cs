@@ -1,0 +1,7 @@
+namespace IncuBird.Domain.Model
+{
+    public class Role : Entity
+    {
+        public string RoleCode { get; set; }
+    }
+}

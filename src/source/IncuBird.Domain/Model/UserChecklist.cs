@@ -1,0 +1,7 @@
+namespace IncuBird.Domain.Model
+{
+    public class UserChecklist : Entity
+    {
+        public string UserName { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace IncuBird.Domain.Model
+{
+    public class UserChecklistItemTemplate : Entity
+    {
+        public string Description { get; set; }
+    }
+}
