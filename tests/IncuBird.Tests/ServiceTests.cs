@@ -111,6 +111,8 @@ namespace IncuBird.Tests
             var roles = new List<Role> { new Role { RoleCode = "Admin" }, new Role { RoleCode = "Keeper" } };
             Store(s => s.AddUser(new SystemUser { UserName = "bob", Password = "other" }));
             Store(s => s.AddUser(new SystemUser { UserName = "ann", Password = "secret", Roles = roles }));
+            Store(s => s.UpdateUser(s.GetAllUsers()[1]));
+            Assert.NotEqual("secret", Store(s => s.GetAllUsers())[1].Password);
 
             Assert.True(Use((AuthenticationService a) => a.ValidateUserCredentials("ann", "secret")).Success);
             Assert.Contains("wrong", Use((AuthenticationService a) => a.ValidateUserCredentials("ann", "other")).Message);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security.Cryptography;
 using IncuBird.Domain.Model;
 using IncuBird.Infrastructure.Repositories;
 
@@ -15,11 +16,14 @@ namespace IncuBird.ApplicationLayer
 
         public static void AddUser(SystemUser user)
         {
+            user.Password = Hash(user.Password);
             RepositoryFactory.GetRepository<SystemUser>().Add(user);
         }
 
         public static void UpdateUser(SystemUser user)
         {
+            if (!GetAllUsers().Any(u => u.Id == user.Id && u.Password == user.Password))
+                user.Password = Hash(user.Password);
             RepositoryFactory.GetRepository<SystemUser>().Update(user);
         }
 
@@ -50,7 +54,7 @@ namespace IncuBird.ApplicationLayer
 
         public static void Authenticate(string userName, string password)
         {
-            if (!GetAllUsers().Any(u => u.UserName == userName && u.Password == password))
+            if (!GetAllUsers().Any(u => u.UserName == userName && u.Password == Hash(password, u.Password)))
                 throw new UnauthorizedAccessException("The user name or password is wrong.");
         }
 
@@ -87,6 +91,12 @@ namespace IncuBird.ApplicationLayer
         private static IEnumerable<UserAttendanceDay> GetToday(string userName)
         {
             return GetAllAttendanceDays().Where(d => d.UserName == userName && d.LogInTime.Date == DateTime.Today);
+        }
+
+        private static string Hash(string password, string hash = null)
+        {
+            using (var kdf = hash == null ? new Rfc2898DeriveBytes(password ?? "", 16, 10000) : new Rfc2898DeriveBytes(password ?? "", Convert.FromBase64String(hash.Remove(24)), 10000))
+                return Convert.ToBase64String(kdf.Salt) + Convert.ToBase64String(kdf.GetBytes(32));
         }
     }
 }
