@@ -6,12 +6,12 @@ namespace IncuBird.ApplicationLayer
 {
     public class SpeciesApplicationService
     {
-        public IList<BirdSpecies> GetAllSepcies()
+        public IList<BirdSpecies> GetAllSpecies()
         {
             return RepositoryFactory.GetRepository<BirdSpecies>().GetAll();
         }
 
-        public IList<BirdSubSpecies> GetAllSubSepcies()
+        public IList<BirdSubSpecies> GetAllSubSpecies()
         {
             return RepositoryFactory.GetRepository<BirdSubSpecies>().GetAll();
         }

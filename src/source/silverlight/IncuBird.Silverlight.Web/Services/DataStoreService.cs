@@ -44,13 +44,13 @@ namespace IncuBird.Silverlight.Web.Services
         public IList<BirdSpecies> GetAllSpecies()
         {
             var birdSvc = new SpeciesApplicationService();
-            return birdSvc.GetAllSepcies();
+            return birdSvc.GetAllSpecies();
         }
 
         public IList<BirdSubSpecies> GetAllSubSpecies()
         {
             var birdSvc = new SpeciesApplicationService();
-            IList<BirdSubSpecies> list = birdSvc.GetAllSubSepcies();
+            IList<BirdSubSpecies> list = birdSvc.GetAllSubSpecies();
             return list;
         }
 

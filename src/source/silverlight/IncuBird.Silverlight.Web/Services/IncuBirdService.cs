@@ -18,13 +18,13 @@ namespace IncuBird.Silverlight.Web
         public IList<BirdSpecies> GetAllSpecies()
         {
             var birdSvc = new SpeciesApplicationService();
-            return birdSvc.GetAllSepcies();
+            return birdSvc.GetAllSpecies();
         }
 
         public IList<BirdSubSpecies> GetAllSubSpecies()
         {
             var birdSvc = new SpeciesApplicationService();
-            return birdSvc.GetAllSubSepcies();
+            return birdSvc.GetAllSubSpecies();
         }
 
         public List<Incubator> GetAllIncubators()
