@@ -1,4 +1,5 @@
 using IncuBird.Domain.Model;
+using IncuBird.Domain.Model.Temperature;
 using System.Collections.Generic;
 using System.ServiceModel;
 namespace IncuBird.Silverlight.Web
@@ -31,9 +32,9 @@ namespace IncuBird.Silverlight.Web
         Feeding DeleteFeeding(Feeding feeding);
 
         [OperationContract]
-        void UpdateTemperatureInfo(IncuBird.Domain.Model.Temperature.TemperatureInfo info);
+        void UpdateTemperatureInfo(TemperatureInfo info);
         [OperationContract]
-        void DeleteTemperatureInfo(IncuBird.Domain.Model.Temperature.TemperatureInfo info);
+        void DeleteTemperatureInfo(TemperatureInfo info);
         [OperationContract]
         void AddIncubator(Incubator incu);
 

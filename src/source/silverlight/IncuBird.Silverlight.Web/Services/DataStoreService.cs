@@ -37,7 +37,7 @@ namespace IncuBird.Silverlight.Web.Services
 
         public IList<Bird> GetAllBirds()
         {
-            BirdService birdSvc = new BirdService();
+            var birdSvc = new BirdService();
             return birdSvc.GetAllBirds();
         }
 
@@ -50,8 +50,7 @@ namespace IncuBird.Silverlight.Web.Services
         public IList<BirdSubSpecies> GetAllSubSpecies()
         {
             var birdSvc = new SpeciesApplicationService();
-            IList<BirdSubSpecies> list = birdSvc.GetAllSubSpecies();
-            return list;
+            return birdSvc.GetAllSubSpecies();
         }
 
         public List<Incubator> GetAllIncubators()
@@ -187,14 +186,14 @@ namespace IncuBird.Silverlight.Web.Services
         }
 
         [Update]
-        public void UpdateTemperatureInfo(IncuBird.Domain.Model.Temperature.TemperatureInfo info)
+        public void UpdateTemperatureInfo(TemperatureInfo info)
         {
             var incubatorSvc = new IncubatorService();
             incubatorSvc.UpdateTemperatureInfo(info);
         }
 
         [Delete]
-        public void DeleteTemperatureInfo(IncuBird.Domain.Model.Temperature.TemperatureInfo info)
+        public void DeleteTemperatureInfo(TemperatureInfo info)
         {
             var incubatorSvc = new IncubatorService();
             incubatorSvc.DeleteTemperatureInfo(info);

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using IncuBird.ApplicationLayer;
 
 using IncuBird.Domain.Model;
+using IncuBird.Domain.Model.Temperature;
 using IncuBird.Infrastructure;
 using IncuBird.Infrastructure.Utility;
 
@@ -76,13 +77,13 @@ namespace IncuBird.Silverlight.Web
             return feeding;
         }
         
-        public void UpdateTemperatureInfo(IncuBird.Domain.Model.Temperature.TemperatureInfo info)
+        public void UpdateTemperatureInfo(TemperatureInfo info)
         {
             var incubatorSvc = new IncubatorService();
             incubatorSvc.UpdateTemperatureInfo(info);
         }
 
-        public void DeleteTemperatureInfo(IncuBird.Domain.Model.Temperature.TemperatureInfo info)
+        public void DeleteTemperatureInfo(TemperatureInfo info)
         {
             var incubatorSvc = new IncubatorService();
             incubatorSvc.DeleteTemperatureInfo(info);

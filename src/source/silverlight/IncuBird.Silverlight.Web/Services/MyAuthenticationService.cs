@@ -59,7 +59,7 @@ namespace IncuBird.Silverlight.Web.Services
             var userProfile = UserService.GetUserProfile(principal.Identity.Name);
 
             // set the threads principal.
-            System.Threading.Thread.CurrentPrincipal = this.ServiceContext.User;
+            Thread.CurrentPrincipal = this.ServiceContext.User;
             UserService.LogInCurrentUser(userProfile.UserName);
 
             return User.GetAsAuthUser(userProfile);
