@@ -12,7 +12,7 @@ namespace IncuBird.ApplicationLayer
             return RepositoryFactory.GetRepository<Alert>().GetAll().Where(a => a.IsOpen).ToList();
         }
 
-        public void UpdateNotification(Alert alert)
+        public void UpdateAlert(Alert alert)
         {
             RepositoryFactory.GetRepository<Alert>().Update(alert);
         }

@@ -291,7 +291,7 @@ namespace IncuBird.Silverlight.Web.Services
         public void UpdateAlert(Alert noti)
         {
             var alertSvc = new AlertService();
-            alertSvc.UpdateNotification(noti);
+            alertSvc.UpdateAlert(noti);
         }
 
         [Delete]

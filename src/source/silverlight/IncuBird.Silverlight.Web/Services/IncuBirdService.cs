@@ -140,7 +140,7 @@ namespace IncuBird.Silverlight.Web
         public void UpdateAlert(Alert noti)
         {
             var alertSvc = new AlertService();
-            alertSvc.UpdateNotification(noti);          
+            alertSvc.UpdateAlert(noti);          
         }
 
         public void LogError(string error)
