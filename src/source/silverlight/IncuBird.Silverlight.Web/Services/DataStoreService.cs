@@ -43,14 +43,14 @@ namespace IncuBird.Silverlight.Web.Services
 
         public IList<BirdSpecies> GetAllSpecies()
         {
-            var birdSvc = new SpeciesApplicationService();
-            return birdSvc.GetAllSpecies();
+            var speciesSvc = new SpeciesApplicationService();
+            return speciesSvc.GetAllSpecies();
         }
 
         public IList<BirdSubSpecies> GetAllSubSpecies()
         {
-            var birdSvc = new SpeciesApplicationService();
-            return birdSvc.GetAllSubSpecies();
+            var speciesSvc = new SpeciesApplicationService();
+            return speciesSvc.GetAllSubSpecies();
         }
 
         public List<Incubator> GetAllIncubators()
@@ -136,29 +136,29 @@ namespace IncuBird.Silverlight.Web.Services
         [Insert]
         public void AddFeeding(Feeding f)
         {
-            var birdSvc = new FeedingService();
-            birdSvc.AddFeeding(f);
+            var feedingSvc = new FeedingService();
+            feedingSvc.AddFeeding(f);
         }
 
         [Update]
         public void UpdateFeeding(Feeding feeding)
         {
-            var birdSvc = new FeedingService();
-            birdSvc.UpdateFeeding(feeding);
+            var feedingSvc = new FeedingService();
+            feedingSvc.UpdateFeeding(feeding);
         }
 
         [Delete]
         public void DeleteFeeding(Feeding feeding)
         {
-            var birdSvc = new FeedingService();
-            birdSvc.DeleteFeeding(feeding);
+            var feedingSvc = new FeedingService();
+            feedingSvc.DeleteFeeding(feeding);
         }
 
         [Invoke]
         public void DeleteFeedingById(int id)
         {
-            var birdSvc = new FeedingService();
-            birdSvc.DeleteFeedingById(id);
+            var feedingSvc = new FeedingService();
+            feedingSvc.DeleteFeedingById(id);
         }
 
         #endregion

@@ -18,14 +18,14 @@ namespace IncuBird.Silverlight.Web
 
         public IList<BirdSpecies> GetAllSpecies()
         {
-            var birdSvc = new SpeciesApplicationService();
-            return birdSvc.GetAllSpecies();
+            var speciesSvc = new SpeciesApplicationService();
+            return speciesSvc.GetAllSpecies();
         }
 
         public IList<BirdSubSpecies> GetAllSubSpecies()
         {
-            var birdSvc = new SpeciesApplicationService();
-            return birdSvc.GetAllSubSpecies();
+            var speciesSvc = new SpeciesApplicationService();
+            return speciesSvc.GetAllSubSpecies();
         }
 
         public List<Incubator> GetAllIncubators()
@@ -36,8 +36,8 @@ namespace IncuBird.Silverlight.Web
 
         public List<Alert> GetAllAlerts()
         {
-            var notificationSvc = new AlertService();
-            return notificationSvc.GetAllOpenAlerts();
+            var alertSvc = new AlertService();
+            return alertSvc.GetAllOpenAlerts();
         }
 
         public void UpdateBird(Bird bird)
@@ -60,20 +60,20 @@ namespace IncuBird.Silverlight.Web
 
         public void AddFeeding(Feeding f)
         {
-            var birdSvc = new FeedingService();
-            birdSvc.AddFeeding(f);
+            var feedingSvc = new FeedingService();
+            feedingSvc.AddFeeding(f);
         }
 
         public void UpdateFeeding(Feeding feeding)
         {
-            var birdSvc = new FeedingService();
-            birdSvc.UpdateFeeding(feeding);
+            var feedingSvc = new FeedingService();
+            feedingSvc.UpdateFeeding(feeding);
         }
 
         public Feeding DeleteFeeding(Feeding feeding)
         {
-            var birdSvc = new FeedingService();
-            birdSvc.DeleteFeeding(feeding);
+            var feedingSvc = new FeedingService();
+            feedingSvc.DeleteFeeding(feeding);
             return feeding;
         }
         
